@@ -13,7 +13,7 @@ namespace UnityEngine
         /// </summary>
         public static void Label (Rect position, string text) => Engine.Drawn.Add ("label: " + Regex.Replace (text, "<[^>]*>", string.Empty));
 
-        public static void Box (Rect position, string text) => Engine.Drawn.Add ("box: " + text);
+        public static void Box (Rect position, string text) => Engine.Drawn.Add (("box: " + text).TrimEnd ());
 
         public static void DrawTexture (Rect position, Texture2D image) => Engine.Drawn.Add ($"texture: {image.name} (alpha {color.a:0.00})");
 
