@@ -26,27 +26,26 @@ while (!Engine.HasQuit && (line = Console.ReadLine ()) != null)
             break;
         case "press" when isKey:
             Engine.Press (Enum.Parse<KeyCode> (argument));
-            Engine.Frame ();
             break;
         case "hold" when isKey:
             Engine.Hold (Enum.Parse<KeyCode> (argument));
-            Engine.Frame ();
             break;
         case "release" when isKey:
             Engine.Release (Enum.Parse<KeyCode> (argument));
-            Engine.Frame ();
             break;
         case "click" when Engine.Drawn.Contains ("button: [" + argument + "]"):
             Engine.ClickButton (argument);
-            Engine.Frame ();
             break;
         default:
             Console.WriteLine ("unknown command, key or button: " + line.Trim ());
             continue;
     }
-    // An input's effect shows in the frame after the one that took it.
+    // An input is taken in one frame, and its effect shows in the next.
     if (words[0] != "wait")
+    {
         Engine.Frame ();
+        Engine.Frame ();
+    }
     Show ();
 }
 if (Engine.HasQuit)

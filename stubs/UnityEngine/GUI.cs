@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: IMGUI drawn as lines of text in Engine.Drawn.
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace UnityEngine
@@ -13,9 +14,9 @@ namespace UnityEngine
         /// </summary>
         public static void Label (Rect position, string text) => Engine.Drawn.Add ("label: " + Regex.Replace (text, "<[^>]*>", string.Empty));
 
-        public static void Box (Rect position, string text) => Engine.Drawn.Add (("box: " + text).TrimEnd ());
+        public static void Box (Rect position, string text) => Engine.Drawn.Add (text.Length == 0 ? "box" : "box: " + text);
 
-        public static void DrawTexture (Rect position, Texture2D image) => Engine.Drawn.Add ($"texture: {image.name} (alpha {color.a:0.00})");
+        public static void DrawTexture (Rect position, Texture2D image) => Engine.Drawn.Add ($"texture: {image.name} (alpha {color.a.ToString ("0.00", CultureInfo.InvariantCulture)})");
 
         /// <summary>
         /// True in the frame in which the host clicks a button that shows this text.
