@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour script in Scripts ().Where (s => !s.started).ToList ())
             {
-                if (IsLive (script) && !script.started)
+                if (IsLive (script))
                 {
                     script.started = true;
                     script.Send ("Start");
@@ -199,23 +199,27 @@ namespace UnityEngine
             }
 
             foreach ((BoxCollider2D a, BoxCollider2D b) in _contacts.Except (contacts).ToList ())
+            {
                 Trigger (a, b, "OnTriggerExit2D");
+                Trigger (b, a, "OnTriggerExit2D");
+            }
             foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.Except (_contacts).ToList ())
+            {
                 Trigger (a, b, "OnTriggerEnter2D");
+                Trigger (b, a, "OnTriggerEnter2D");
+            }
             _contacts = contacts;
         }
 
-        private static void Trigger (Collider2D in_a, Collider2D in_b, string in_message)
+        /// <summary>
+        /// Sends the message to the scripts of the first collider's object, unless it is destroyed.
+        /// </summary>
+        private static void Trigger (Collider2D in_to, Collider2D in_other, string in_message)
         {
-            foreach (MonoBehaviour script in in_a.gameObject.components.OfType<MonoBehaviour> ().ToList ())
+            foreach (MonoBehaviour script in in_to.gameObject.components.OfType<MonoBehaviour> ().ToList ())
             {
-                if (!in_a.gameObject.destroyed)
-                    script.Send (in_message, in_b);
-            }
-            foreach (MonoBehaviour script in in_b.gameObject.components.OfType<MonoBehaviour> ().ToList ())
-            {
-                if (!in_b.gameObject.destroyed)
-                    script.Send (in_message, in_a);
+                if (!in_to.gameObject.destroyed)
+                    script.Send (in_message, in_other);
             }
         }
     }
@@ -232,7 +236,10 @@ namespace UnityEngine
     {
         private static readonly System.Random _random = new System.Random ();
 
-        public static float Range (float min, float max) => min + (float)_random.NextDouble () * (max - min);
+        /// <summary>
+        /// The maximum is included.
+        /// </summary>
+        public static float Range (float min, float max) => min + _random.Next (0x1000001) / (float)0x1000000 * (max - min);
 
         /// <summary>
         /// The maximum is excluded.
