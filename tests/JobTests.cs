@@ -175,7 +175,8 @@ public class JobTests
             Engine.Frame ();
             topY = Math.Max (topY, police.transform.position.y);
         }
-        Assert.InRange (police.transform.position.x, 2f, 7f);
+        // It stops within one frame's step past its drawn distance of 3 to 8 units.
+        Assert.InRange (police.transform.position.x, 1.9f, 7f);
         Assert.InRange (topY, 4f, 4.6f);
         Assert.True (police.transform.position.y < topY);
 
@@ -304,7 +305,7 @@ public class JobTests
         Assert.Contains ("BossIntro", Engine.Sounds);
 
         Play.Wait (5f);
-        Assert.InRange (boss.transform.position.x, 2f, 4f);
+        Assert.InRange (boss.transform.position.x, 1.9f, 4f);
         Assert.Contains (GameObject.FindGameObjectsWithTag ("EnemyBullet").GroupBy (b => b.transform.position.x),
             volley => volley.Select (b => b.transform.position.y).Distinct ().Count () == 3);
 

@@ -67,20 +67,10 @@ namespace UnityEngine
                 }
             }
 
-            foreach (MonoBehaviour script in Scripts ().Where (s => s.started).ToList ())
-            {
-                if (IsLive (script))
-                    script.Send ("Update");
-            }
-
+            SendToStarted ("Update");
             Physics ();
-
             Drawn.Clear ();
-            foreach (MonoBehaviour script in Scripts ().Where (s => s.started).ToList ())
-            {
-                if (IsLive (script))
-                    script.Send ("OnGUI");
-            }
+            SendToStarted ("OnGUI");
 
             Click = null;
             Down.Clear ();
@@ -171,6 +161,18 @@ namespace UnityEngine
                 MarkDestroyed (child.gameObject);
         }
 
+        /// <summary>
+        /// Sends the message to each started script that is still live when its turn comes.
+        /// </summary>
+        private static void SendToStarted (string in_message)
+        {
+            foreach (MonoBehaviour script in Scripts ().Where (s => s.started).ToList ())
+            {
+                if (IsLive (script))
+                    script.Send (in_message);
+            }
+        }
+
         private static IEnumerable<MonoBehaviour> Scripts () => Objects.SelectMany (o => o.components).OfType<MonoBehaviour> ();
 
         private static bool IsLive (Behaviour in_behaviour) =>
@@ -216,11 +218,11 @@ namespace UnityEngine
         /// </summary>
         private static void Trigger (Collider2D in_to, Collider2D in_other, string in_message)
         {
+            if (in_to.gameObject.destroyed)
+                return;
+
             foreach (MonoBehaviour script in in_to.gameObject.components.OfType<MonoBehaviour> ().ToList ())
-            {
-                if (!in_to.gameObject.destroyed)
-                    script.Send (in_message, in_other);
-            }
+                script.Send (in_message, in_other);
         }
     }
 
