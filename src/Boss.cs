@@ -147,11 +147,11 @@ public class Boss : Enemy
         {
             Destroy (other.gameObject);
 
-            // Health can drop below zero from several hits in one frame; Kill runs on each of
-            // those hits, not just the first.
+            // Health can drop below zero from several hits in one frame; Kill runs only on the
+            // hit that reaches zero.
             _currentHealth -= 1;
 
-            if (_currentHealth <= 0)
+            if (_currentHealth == 0)
             {
                 Kill ();
             }

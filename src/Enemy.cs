@@ -37,6 +37,10 @@ public class Enemy : MonoBehaviour
 
     virtual protected void OnTriggerEnter2D (Collider2D other)
     {
+        // Hits that arrive in the same physics step as the kill find the enemy already dead.
+        if (IsDead)
+            return;
+
         if (other.tag.Equals ("Bullet"))
         {
             // Killing a bullet's target grants no score here; subclasses add or subtract points in

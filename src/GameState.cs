@@ -29,11 +29,14 @@ public static class GameState {
 	}
 
 	/// <summary>
-	/// Escape does nothing after death. Pause and menu flip together, so they stay in step only
-	/// while nothing else changes one of them alone.
+	/// Escape does nothing after death, and goes back from help to the pause menu. Otherwise
+	/// pause and menu flip together, so they stay in step only while nothing else changes one of
+	/// them alone.
 	/// </summary>
 	public static void HandleEscapeKey() {
-		if (!IsDead) {
+		if (!IsDead && HelpMenu.gameObject.activeSelf) {
+			ShowInGameMenu ();
+		} else if (!IsDead) {
 			IsPaused = !IsPaused;
 			InGameMenu.gameObject.SetActive (!InGameMenu.gameObject.activeSelf);
 		}

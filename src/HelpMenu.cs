@@ -38,8 +38,9 @@ public class HelpMenu : MonoBehaviour
 
     private void Update ()
     {
-        // Any of these inputs goes back to the pause menu.
-        if (Input.GetKeyDown (KeyCode.Space) || Input.GetKeyDown (KeyCode.Return) || Input.GetKeyDown (KeyCode.Escape) || Input.GetButtonDown ("Fire1"))
+        // Any of these inputs goes back to the pause menu; Escape does so through
+        // GameState.HandleEscapeKey, so that one press is handled once.
+        if (Input.GetKeyDown (KeyCode.Space) || Input.GetKeyDown (KeyCode.Return) || Input.GetButtonDown ("Fire1"))
         {
             GameState.ShowInGameMenu ();
         }

@@ -255,6 +255,9 @@ public class JobTests
         Play.Click ("Help");
         Assert.Contains (Engine.Drawn, l => l.StartsWith ("label: Move with WASD or the arrow keys"));
         Play.Press (KeyCode.Return);
+        Play.Click ("Help");
+        Play.Press (KeyCode.Escape);
+        Assert.True (GameState.IsPaused);
         Play.Click ("Resume");
         Assert.False (GameState.IsPaused);
         Assert.DoesNotContain ("button: [Resume]", Engine.Drawn);
