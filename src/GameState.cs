@@ -34,11 +34,13 @@ public static class GameState {
 	/// them alone.
 	/// </summary>
 	public static void HandleEscapeKey() {
-		if (!IsDead && HelpMenu.gameObject.activeSelf) {
-			ShowInGameMenu ();
-		} else if (!IsDead) {
-			IsPaused = !IsPaused;
-			InGameMenu.gameObject.SetActive (!InGameMenu.gameObject.activeSelf);
+		if (!IsDead) {
+			if (HelpMenu.gameObject.activeSelf) {
+				ShowInGameMenu ();
+			} else {
+				IsPaused = !IsPaused;
+				InGameMenu.gameObject.SetActive (!InGameMenu.gameObject.activeSelf);
+			}
 		}
 	}
 
