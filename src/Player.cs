@@ -49,8 +49,7 @@ public class Player : MonoBehaviour {
 			return;
 		}
 
-		Vector3 movement;
-		movement = new Vector3 (Input.GetAxis ("Horizontal"), Input.GetAxis ("Vertical"), 0f);
+		Vector3 movement = new Vector3 (Input.GetAxis ("Horizontal"), Input.GetAxis ("Vertical"), 0f);
 
 		// A blocked direction only cancels movement towards that bound, so the player can still
 		// move away from it.
@@ -74,12 +73,10 @@ public class Player : MonoBehaviour {
 	}
 
 	private void ShootBullet() {
-		Vector3 origin;
-		GameObject bullets;
-		origin = new Vector3 (transform.position.x, transform.position.y, 0.5f);
-		bullets = (GameObject)Instantiate (bullet, origin, Quaternion.identity);
+		Vector3 origin = new Vector3 (transform.position.x, transform.position.y, 0.5f);
+		GameObject newBullet = (GameObject)Instantiate (bullet, origin, Quaternion.identity);
 		// One push along +x, with bulletSpeed as its strength.
-		bullets.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (bulletSpeed, 0));
+		newBullet.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (bulletSpeed, 0));
 		GetComponent<AudioSource> ().PlayOneShot (GunShot);
 	}
 
