@@ -32,7 +32,7 @@ public class GameTimer : MonoBehaviour {
 				MinutesElapsed++;
 				GameState.IncreaseDifficulty ();
 			}
-			TimeString = string.Empty + MinutesElapsed + ":";
+			TimeString = MinutesElapsed + ":";
 			// Seconds are zero-padded, so 65 seconds reads "1:05".
 			if (SecondsElapsed < 10) {
 				TimeString += "0";

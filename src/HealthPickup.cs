@@ -67,7 +67,7 @@ public class HealthPickup : MonoBehaviour {
 			GetComponent<BoxCollider2D> ().enabled = false;
 			_pickedUp = true;
 			// This timed destroy still runs while paused, when Update no longer advances _timer.
-			Object.Destroy (gameObject, 2f); // 2 seconds
+			Object.Destroy (gameObject, Duration);
 		}
 	}
 }

@@ -51,7 +51,7 @@ public class PointIndicator : MonoBehaviour {
 		GUI.skin = GUIState.Skin;
 		GUI.skin.label.normal.textColor = _color;
 		GUI.skin.label.fontSize = _largeFontSize;
-		GUI.Label (_rect, string.Empty + PointValue);
+		GUI.Label (_rect, PointValue.ToString ());
 		GUI.skin.label.fontSize = _fontSize;
 		// The skin is shared, so the colour and size are put back after drawing.
 		GUI.skin.label.normal.textColor = _origColor;

@@ -48,7 +48,7 @@ public class WinScreen : MonoBehaviour {
 		GUI.Label (_rectTitle, "Victory!");
 		GUI.skin.label.fontSize = _fontSize;
 		GUI.Label (_rectDescription, "Congratulations! You've defeated the evil enemy and reign supreme!" +
-			"\n\nFinal Score: " + GameState.Score + "\nPlay Time: " + GameState.Timer.TimeString + string.Empty);
+			"\n\nFinal Score: " + GameState.Score + "\nPlay Time: " + GameState.Timer.TimeString);
 		if (GUI.Button (_rectButton, "Return to Main Menu")) {
 			GameState.Quit();
 		}
