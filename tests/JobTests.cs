@@ -15,7 +15,7 @@ public class JobTests
     private static float LogoAlpha () => float.Parse (Engine.Drawn.Single (l => l.StartsWith ("texture: Logo")).Split ("alpha ")[1].TrimEnd (')'), CultureInfo.InvariantCulture);
 
     [Fact]
-    public void Job01_TheSplashFadesTheLogoInAndOutThenTheMainMenuShows ()
+    public void TheSplashFadesTheLogoInAndOutThenTheMainMenuShows ()
     {
         Scene.Load ();
         Play.Wait (1f);
@@ -32,7 +32,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_HowToPlayShowsTheControlsUntilAKeyClosesIt ()
+    public void HowToPlayShowsTheControlsUntilAKeyClosesIt ()
     {
         Scene.Load ();
         Play.Wait (6.5f);
@@ -45,7 +45,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_QuitGameEndsTheProgram ()
+    public void QuitGameEndsTheProgram ()
     {
         Scene.Load ();
         Play.Wait (6.5f);
@@ -54,7 +54,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_NewGameStartsTheGameAndTheOverlayShowsTimeScoreAndHealth ()
+    public void NewGameStartsTheGameAndTheOverlayShowsTimeScoreAndHealth ()
     {
         Play.NewGame ();
         Assert.True (GameState.Player.gameObject.activeInHierarchy);
@@ -65,7 +65,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_TheTaxiMovesTiltsAndStopsAtTheScreenBounds ()
+    public void TheTaxiMovesTiltsAndStopsAtTheScreenBounds ()
     {
         Play.NewGame (false);
         GameObject taxi = GameState.Player.gameObject;
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_ABulletFliesRightKillsTheEnemyItHitsAndIsDestroyedOffScreen ()
+    public void ABulletFliesRightKillsTheEnemyItHitsAndIsDestroyedOffScreen ()
     {
         Play.NewGame (false);
         GameObject police = Play.Place (1, 2f, 0f);
@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_EnemyWavesSpawnLeaveTheScreenAndSpeedUpEachMinute ()
+    public void EnemyWavesSpawnLeaveTheScreenAndSpeedUpEachMinute ()
     {
         Play.NewGame ();
         GameState.Player.CurrentHealth = 100;
@@ -143,7 +143,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_KillingAPedestrianCostsPointsAndItsPickupHealsTheTaxi ()
+    public void KillingAPedestrianCostsPointsAndItsPickupHealsTheTaxi ()
     {
         Play.NewGame (false);
         Play.Place (0, -3f, 0f);
@@ -164,7 +164,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_ThePoliceDrivesInBouncesAndItsShotsCostTheTaxiHealth ()
+    public void ThePoliceDrivesInBouncesAndItsShotsCostTheTaxiHealth ()
     {
         Play.NewGame (false);
         GameState.Player.CurrentHealth = 10;
@@ -187,7 +187,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_AKamikazeHomesInOnTheTaxiAndTouchingItCostsOneHealth ()
+    public void AKamikazeHomesInOnTheTaxiAndTouchingItCostsOneHealth ()
     {
         Play.NewGame (false);
         GameObject kamikaze = Play.Place (2, 6f, 3f);
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AKillShowsAnExplosionFloatingPointsAScreenShakeAndPlaysASound ()
+    public void AKillShowsAnExplosionFloatingPointsAScreenShakeAndPlaysASound ()
     {
         Play.NewGame (false);
         GameObject police = Play.Place (1, -2f, 0f);
@@ -227,7 +227,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TheBackgroundScrollsLeftInEndlessTiles ()
+    public void TheBackgroundScrollsLeftInEndlessTiles ()
     {
         Play.NewGame (false);
         Play.Wait (10f);
@@ -239,7 +239,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_EscapePausesAndTheInGameMenuResumesHelpsAndQuits ()
+    public void EscapePausesAndTheInGameMenuResumesHelpsAndQuits ()
     {
         Play.NewGame (false);
         Play.Wait (1f);
@@ -270,7 +270,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_AtZeroHealthTheGameIsOverAndANewGameStartsClean ()
+    public void AtZeroHealthTheGameIsOverAndANewGameStartsClean ()
     {
         Play.NewGame (false);
         Play.Wait (1f);
@@ -297,7 +297,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AfterThreeMinutesTheBossComesAndTenHitsWinTheGame ()
+    public void AfterThreeMinutesTheBossComesAndTenHitsWinTheGame ()
     {
         Play.NewGame ();
         GameState.Player.CurrentHealth = GameState.Player.MaxHealth = 100;
@@ -336,7 +336,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheScoreCountsSecondsAndKillsLessPedestrians ()
+    public void TheScoreCountsSecondsAndKillsLessPedestrians ()
     {
         Play.NewGame (false);
         Play.Wait (2f);
